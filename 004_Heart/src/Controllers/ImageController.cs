@@ -1,0 +1,34 @@
+using System;
+using System.Web;
+using System.Web.Mvc;
+using Common;
+using Services;
+using EntityModel;
+using System.IO;
+
+namespace Heart.Controllers
+{
+    public class ImageController : Controller
+    {
+        //
+        // POST: /Image/Upload
+
+        [HttpPost]
+        public void Upload(HttpPostedFileBase upImg)
+        {
+            string filename = Path.GetFileName(upImg.FileName);
+            string _savePath = Server.MapPath("~/upload/category/" + filename);
+            string val = "{}";
+            try
+            {
+                upImg.SaveAs(_savePath);
+                val = string.Format("{0}", filename);
+            }
+            catch (Exception ex)
+            {
+                val = ex.Message;
+            }
+            HttpContext.Response.Write(val);
+        }
+    }
+}
