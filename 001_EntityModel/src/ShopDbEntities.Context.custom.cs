@@ -1,8 +1,8 @@
 namespace EntityModel
 {
-    using System.Data.Objects;
-    using System.Data.Objects.DataClasses;
-    using System.Data.EntityClient;
+    using System.Data.Entity.Core.Objects;
+    using System.Data.Entity.Core.Objects.DataClasses;
+    using System.Data.Entity.Core.EntityClient;
     using System.Xml.Serialization;
     
     public partial class ShopDbEntities
@@ -36,6 +36,26 @@ namespace EntityModel
                 // Runs only after the state reset, so stored keys match the freshly loaded,
                 // unchanged entity.
                 this.StoreReferenceKeyValues(entity);
+            }
+        }
+
+        /// <summary>
+        /// Stores the key of each reference the entity holds, loaded or not, in its tracker.
+        /// </summary>
+        private void StoreReferenceKeyValues(IObjectWithChangeTracker entity)
+        {
+            ObjectStateEntry entry;
+            if (!ObjectStateManager.TryGetObjectStateEntry(entity, out entry))
+            {
+                return;
+            }
+            foreach (var relatedEnd in entry.RelationshipManager.GetAllRelatedEnds())
+            {
+                var reference = relatedEnd as EntityReference;
+                if (reference != null && reference.EntityKey != null)
+                {
+                    entity.ChangeTracker.ExtendedProperties[relatedEnd.TargetRoleName] = reference.EntityKey;
+                }
             }
         }
 

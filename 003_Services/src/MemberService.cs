@@ -1,5 +1,5 @@
 using System.Linq;
-using System.Data.Objects;
+using System.Data.Entity.Core.Objects;
 using EntityModel;
 
 namespace Services

@@ -33,6 +33,18 @@ namespace Heart
 
             RegisterGlobalFilters(GlobalFilters.Filters);
             RegisterRoutes(RouteTable.Routes);
+
+            // The start script names the folder that holds the database in SHOP_DATA.
+            string dataDirectory = Environment.GetEnvironmentVariable("SHOP_DATA");
+            if (!string.IsNullOrEmpty(dataDirectory))
+            {
+                AppDomain.CurrentDomain.SetData("DataDirectory", dataDirectory);
+            }
+        }
+
+        protected void Application_EndRequest()
+        {
+            Services.DbContextHelper.DisposeCurrentDbContext();
         }
     }
 }

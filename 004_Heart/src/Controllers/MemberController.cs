@@ -1,11 +1,15 @@
 using System;
 using System.Web;
 using System.Web.Mvc;
+using Common;
+using Services;
 
 namespace Heart.Controllers
 {
     public class MemberController : Controller
     {
+        private MemberService memberService = new MemberService();
+
         //
         // GET: /Member/
 
@@ -20,6 +24,16 @@ namespace Heart.Controllers
         public ActionResult Register()
         {
             return View();
+        }
+
+        //
+        // POST: /Member/Register
+
+        [HttpPost]
+        public ActionResult Register(FormCollection collection)
+        {
+            memberService.Register(WebBase.GetForm("Email"), WebBase.Encode(WebBase.GetForm("PassWord")));
+            return RedirectToAction("Index");
         }
     }
 }
