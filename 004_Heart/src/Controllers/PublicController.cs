@@ -56,7 +56,7 @@ namespace Heart.Controllers
                         imgurl = fileName;
 
                         string originalPath = AppDomain.CurrentDomain.BaseDirectory + val;
-                        string _filereumbnails2 =albumUrl + "\\" + fileName;
+                        string _filereumbnails2 = System.IO.Path.Combine(albumUrl, fileName);
                         try
                         {
                             albumUpload.SaveAs(System.IO.Path.Combine(albumPath, fileName));
