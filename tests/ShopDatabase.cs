@@ -1,4 +1,6 @@
 using System;
+using System.Configuration;
+using System.Reflection;
 using System.Data.SQLite;
 using System.IO;
 using System.Web;
@@ -65,7 +67,12 @@ namespace Shop.Tests
         public static void NewRequest(string query = "")
         {
             UseInProcess();
+            // Mono's HttpRuntime turns configuration over to the web configuration system, which
+            // outside a hosted site reads the test host's config; the test's own is kept instead.
+            var configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+            var clientConfig = configSystem.GetValue(null);
             HttpContext.Current = new HttpContext(new HttpRequest("", "http://localhost/", query), new HttpResponse(TextWriter.Null));
+            configSystem.SetValue(null, clientConfig);
         }
     }
 }
