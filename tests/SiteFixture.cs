@@ -43,9 +43,10 @@ namespace Shop.Tests
                 {
                     if (Client.GetAsync("/Home/Top").Result.StatusCode == HttpStatusCode.OK) break;
                 }
-                catch (AggregateException) when (DateTime.Now < until && !site.HasExited)
+                catch (AggregateException)
                 {
                 }
+                Assert.True(DateTime.Now < until && !site.HasExited, "the site did not start");
             }
         }
 
