@@ -67,10 +67,11 @@ namespace Shop.Tests
             var shown = AddProduct(grandchild.Id, 1);
             AddProduct(grandchild.Id, 0);
             var inChild = AddProduct(child.Id, 1);
-            AddProduct(top.Id, 1);
+            var inTop = AddProduct(top.Id, 1);
 
             Assert.Equal(new[] { shown.Id }, service.GetListByCategoryId(grandchild.Id).Select(p => p.Id));
-            Assert.Equal(new[] { shown.Id, inChild.Id }, service.GetAllPruductById(top.Id).Select(p => p.Id).OrderBy(i => i));
+            Assert.Equal(new[] { shown.Id, inChild.Id, inTop.Id }, service.GetAllPruductById(top.Id).Select(p => p.Id).OrderBy(i => i));
+            Assert.Equal(new[] { shown.Id }, service.GetAllPruductById(grandchild.Id).Select(p => p.Id));
         }
 
         [Fact]

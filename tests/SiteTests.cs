@@ -121,14 +121,13 @@ namespace Shop.Tests
         }
 
         [Fact]
-        public void ProductUpdateSetsTheContentsOfProductTwo()
+        public void ProductUpdateSetsTheContentsOfTheGivenProduct()
         {
-            while (Convert.ToInt64(site.Scalar("select count(*) from Product")) < 2)
-            {
-                Final(site.Post("/Product/Create", "Name", tag));
-            }
-            Final(site.Post("/Product/Update", "Contents", "<p>" + tag + "</p>"));
-            Assert.Equal("<p>" + tag + "</p>", site.Scalar("select Contents from Product where Id = 2"));
+            Final(site.Post("/Product/Create", "Name", tag));
+            Final(site.Post("/Product/Create", "Name", tag));
+            var pid = site.Scalar("select Id from Product where Name = @p0 and Id <> 2", tag).ToString();
+            Final(site.Post("/Product/Update", "Id", pid, "Contents", "<p>" + tag + "</p>"));
+            Assert.Equal("<p>" + tag + "</p>", site.Scalar("select Contents from Product where Id = @p0", pid));
         }
 
         [Fact]

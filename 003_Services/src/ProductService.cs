@@ -77,9 +77,9 @@ namespace Services
 
         #endregion
 
-        public void EditContents(string content)
+        public void EditContents(int id, string content)
         {
-            var result = bdContext.Products.Include("Brand").Include("Category").Include("Method").Include("ProductAlbum").FirstOrDefault(p => p.Id == 2);
+            var result = bdContext.Products.Include("Brand").Include("Category").Include("Method").Include("ProductAlbum").FirstOrDefault(p => p.Id == id);
             result.Contents = content;
              bdContext.SaveChanges();
         }
@@ -122,7 +122,7 @@ namespace Services
         public IQueryable<Product> GetAllPruductById(int id)
         {
             var m=categoryService.GetModel(id);
-            IList<int> ids = new List<int>();
+            IList<int> ids = new List<int> { id };
             var list=categoryService.FindChiledRoles(ids, m).AsQueryable();
             return bdContext.Products.Include("Brand").Include("Category").Include("Method").Include("ProductAlbum").Where(p=>p.Status==show&&list.Contains(p.CategoryId??0)).OrderByDescending(p => p.DisplayOrder);
            

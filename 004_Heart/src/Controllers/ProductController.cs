@@ -113,7 +113,7 @@ namespace Heart.Controllers
         public void Update(FormCollection f)
         {
             string Contents = WebBase.GetForm("Contents");
-            productService.EditContents(Contents);
+            productService.EditContents(WebBase.GetFormInt("Id"), Contents);
         }
 
 
