@@ -147,7 +147,7 @@ namespace Shop.Tests
             Assert.Equal(tag, WebBase.GetQuery("name"));
             Assert.Equal("", WebBase.GetQuery("missing"));
             Assert.Equal(42, WebBase.GetQueryInt("id"));
-            Assert.Equal(0, WebBase.GetQueryInt("bad", 7));
+            Assert.Equal(7, WebBase.GetQueryInt("bad", 7));
             Assert.Equal(7, WebBase.GetQueryInt("missing", 7));
             Assert.Equal("3", WebBase.GetSetConfigValueStr("PageSize"));
             Assert.Equal("&lt;b title=&quot;x&quot;&gt;", WebBase.RepleaseContentStr("<b title=\"x\">"));

@@ -24,7 +24,7 @@ namespace Common
         {
             try
             {
-                return Convert.ToInt32(ConfigurationManager.AppSettings["AlbumWidth"]);
+                return int.Parse(ConfigurationManager.AppSettings["AlbumWidth"]);
             }
             catch (Exception)
             {
@@ -40,7 +40,7 @@ namespace Common
         {
             try
             {
-                return Convert.ToInt32(ConfigurationManager.AppSettings["AlbumHeight"]);
+                return int.Parse(ConfigurationManager.AppSettings["AlbumHeight"]);
             }
             catch (Exception)
             {

@@ -61,14 +61,18 @@ namespace Common
         {
             try
             {
-                System.Drawing.Image image = System.Drawing.Image.FromFile(pPath);
-                System.Drawing.Image.GetThumbnailImageAbort dummyCallBack = new System.Drawing.Image.GetThumbnailImageAbort(ThumbnailCallback);
-                System.Drawing.Image thumbnailImage = image.GetThumbnailImage(pWidth, pHeight, dummyCallBack, System.IntPtr.Zero);
-                thumbnailImage.Save(pSavedPath, System.Drawing.Imaging.ImageFormat.Jpeg);
+                using (System.Drawing.Image image = System.Drawing.Image.FromFile(pPath))
+                {
+                    System.Drawing.Image.GetThumbnailImageAbort dummyCallBack = new System.Drawing.Image.GetThumbnailImageAbort(ThumbnailCallback);
+                    using (System.Drawing.Image thumbnailImage = image.GetThumbnailImage(pWidth, pHeight, dummyCallBack, System.IntPtr.Zero))
+                    {
+                        thumbnailImage.Save(pSavedPath, System.Drawing.Imaging.ImageFormat.Jpeg);
+                    }
+                }
             }
             catch (System.Exception)
             {
-
+                throw;
             }
         }
         public static bool ThumbnailCallback()

@@ -9,6 +9,7 @@ namespace Common
         {}
 
         private static string pwdKey = ConfigHelper.GetPwdKey();
+        private static Random random = new Random();
 
         /// <summary>
         /// 获取表单传递的整型数据3
@@ -27,7 +28,7 @@ namespace Common
                 }
                 catch
                 {
-                    valueTemp = 0;
+                    valueTemp = defaultValue;
                 }
             }
             else
@@ -140,7 +141,7 @@ namespace Common
                 }
                 catch
                 {
-                    valueTemp = 0;
+                    valueTemp = defaultValue;
                 }
             }
             else
@@ -209,7 +210,10 @@ namespace Common
         /// <returns>文件名</returns>
         public static string GetFileName()
         {
-            return System.DateTime.Now.Year.ToString() + System.DateTime.Now.Month.ToString().PadLeft(2, '0') + System.DateTime.Now.Day.ToString().PadLeft(2, '0') + System.DateTime.Now.Hour.ToString().PadLeft(2, '0') + System.DateTime.Now.Minute.ToString().PadLeft(2, '0') + System.DateTime.Now.Second.ToString().PadLeft(2, '0') + new Random().Next(1, 9999).ToString();
+            lock (random)
+            {
+                return System.DateTime.Now.Year.ToString() + System.DateTime.Now.Month.ToString().PadLeft(2, '0') + System.DateTime.Now.Day.ToString().PadLeft(2, '0') + System.DateTime.Now.Hour.ToString().PadLeft(2, '0') + System.DateTime.Now.Minute.ToString().PadLeft(2, '0') + System.DateTime.Now.Second.ToString().PadLeft(2, '0') + random.Next(1, 9999).ToString();
+            }
         }
 
 
