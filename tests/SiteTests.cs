@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Net.Http;
 using Common;
 using Xunit;
@@ -131,11 +132,25 @@ namespace Shop.Tests
         }
 
         [Fact]
-        public void PublicUploadRefusesNonImagesAndDeleteStaysInTheProductFolder()
+        public void UploadsRefuseNonImagesAndDeleteStaysInTheProductFolder()
         {
             var before = site.NewUploads().Length;
-            Assert.Equal("", Final(site.Post("/Public/Upload", "album", new StringContent("not an image"))));
+            var refused = site.Post("/Public/Upload", "album", new StringContent("not an image"));
+            Assert.Equal(HttpStatusCode.BadRequest, refused.StatusCode);
+            Assert.Equal("格式不正确！", refused.Content.ReadAsStringAsync().Result);
+            Assert.Equal(HttpStatusCode.BadRequest, site.Post("/Image/Upload", "upImg", new StringContent("text")).StatusCode);
+            foreach (var form in new[] { "/Category/Create|Name|PictureUrl", "/Brand/Create|Name|LogoUrl", "/Article/Create|Title|ImgUrl" })
+            {
+                var fields = form.Split('|');
+                Assert.Equal("格式不正确！", Final(site.Post(fields[0], fields[1], tag, fields[2], new StringContent("text"))));
+            }
             Assert.Equal(before, site.NewUploads().Length);
+            Assert.Equal(0L, site.Scalar("select count(*) from Category where Name = @p0", tag));
+
+            // A picture cut short is saved but gives no thumbnail: the upload fails.
+            var cut = site.Post("/Public/Upload", "album", SiteFixture.Png.Take(20).ToArray());
+            Assert.Equal(HttpStatusCode.InternalServerError, cut.StatusCode);
+            Assert.Equal("Error", cut.Content.ReadAsStringAsync().Result);
             Assert.Equal("Fail", site.Get("/Public/Delete?id=/Web.config"));
             Assert.True(File.Exists(Path.Combine(site.Upload, "../Web.config")));
         }

@@ -49,7 +49,9 @@ namespace Common
 
             br.Close();
             ms.Close();
-            if (fileclass == "255216" || fileclass == "7173" || fileclass == "6677" || fileclass == "13780")
+            string extension = Path.GetExtension(file.FileName).ToLower();
+            if ((fileclass == "255216" || fileclass == "7173" || fileclass == "6677" || fileclass == "13780")
+                && (extension == ".jpg" || extension == ".jpeg" || extension == ".gif" || extension == ".bmp" || extension == ".png"))
                 return true;
             return false;
 

@@ -45,8 +45,12 @@ namespace Heart.Controllers
             string _url = "";
             if (imgUrl.ContentLength > 0)
             {
+                if (!imgUrl.IsAllowedExtension())
+                {
+                    return Content("格式不正确！");
+                }
                 _savePath = Server.MapPath("~/upload/article/");
-                _url = "/article/" + imgUrl.FileName;
+                _url = "/article/" + System.IO.Path.GetFileName(imgUrl.FileName);
                 imgUrl.SaveAs(_savePath + System.IO.Path.GetFileName(imgUrl.FileName));
             }
 

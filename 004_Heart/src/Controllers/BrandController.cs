@@ -45,6 +45,10 @@ namespace Heart.Controllers
 
             if (LogoUrl.ContentLength > 0)
             {
+                if (!LogoUrl.IsAllowedExtension())
+                {
+                    return Content("格式不正确！");
+                }
                 _savePath = Server.MapPath("~/upload/brand/");
 
                 LogoUrl.SaveAs(_savePath + System.IO.Path.GetFileName(LogoUrl.FileName));
@@ -56,7 +60,7 @@ namespace Heart.Controllers
             brand.MetaKeywords = WebBase.GetForm("MetaKeywords");
             brand.DisplayOrder = WebBase.GetFormInt("DisplayOrder");
             brand.MetaDescription = WebBase.GetForm("MetaDescription");
-            brand.LogoUrl = LogoUrl.FileName;
+            brand.LogoUrl = System.IO.Path.GetFileName(LogoUrl.FileName);
             brandService.Create(brand);
             return RedirectToAction("Index");
         }

@@ -44,6 +44,10 @@ namespace Heart.Controllers
     
             if (PictureUrl.ContentLength > 0)
             {
+                if (!PictureUrl.IsAllowedExtension())
+                {
+                    return Content("格式不正确！");
+                }
                 _savePath = Server.MapPath("~/upload/category/");
 
                 PictureUrl.SaveAs(_savePath + System.IO.Path.GetFileName(PictureUrl.FileName));
@@ -56,7 +60,7 @@ namespace Heart.Controllers
             category.DisplayOrder = WebBase.GetFormInt("DisplayOrder");
             category.MetaDescription = WebBase.GetForm("MetaDescription");
             category.ParentCategoryId = WebBase.GetFormInt("ParentCategoryId");
-            category.PictureUrl = PictureUrl.FileName;
+            category.PictureUrl = System.IO.Path.GetFileName(PictureUrl.FileName);
             categoryService.Create(category);
             return RedirectToAction("Index");
         }

@@ -19,6 +19,12 @@ namespace Heart.Controllers
             string filename = Path.GetFileName(upImg.FileName);
             string _savePath = Server.MapPath("~/upload/category/" + filename);
             string val = "{}";
+            if (!upImg.IsAllowedExtension())
+            {
+                HttpContext.Response.StatusCode = 400;
+                HttpContext.Response.Write("格式不正确！");
+                return;
+            }
             try
             {
                 upImg.SaveAs(_savePath);
@@ -26,6 +32,7 @@ namespace Heart.Controllers
             }
             catch (Exception ex)
             {
+                HttpContext.Response.StatusCode = 500;
                 val = ex.Message;
             }
             HttpContext.Response.Write(val);

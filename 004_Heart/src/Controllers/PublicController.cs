@@ -9,6 +9,7 @@ namespace Heart.Controllers
     {
         public int albumHeight = ConfigHelper.AlbumHeight();
         public int albumWidth = ConfigHelper.AlbumWidth();
+        private static Random ran = new Random();
 
         /// <summary>
         /// 产品图片AJAX上传
@@ -35,8 +36,11 @@ namespace Heart.Controllers
                 {
                     if (PublicClass.IsAllowedExtension(albumUpload))
                     {
-                        Random ran = new Random();
-                        string file_name = DateTime.Now.ToString("yyyyMMddHHmmssfff") + ran.Next(1000, 9999);
+                        string file_name;
+                        lock (ran)
+                        {
+                            file_name = DateTime.Now.ToString("yyyyMMddHHmmssfff") + ran.Next(1000, 9999);
+                        }
                         fileName = file_name + System.IO.Path.GetExtension(albumUpload.FileName);
                         string dayPath = DateTime.Now.ToString("yyyyMM");
                         string _filereumbnails = Server.MapPath("~/upload/product/" + dayPath + "/");
@@ -65,6 +69,7 @@ namespace Heart.Controllers
                         catch (Exception ex)
                         {
                             val = "Error";
+                            imgurl = "";
                         }
                     }
                     else
@@ -72,6 +77,11 @@ namespace Heart.Controllers
                         val = "格式不正确！";
                     }
                 }
+            }
+            if (imgurl == "")
+            {
+                Response.StatusCode = val == "Error" ? 500 : 400;
+                return Content(val, "text/html");
             }
             return Content(imgurl, "text/html");
 
