@@ -182,6 +182,7 @@ namespace Shop.Tests
         public void SettingsMembersAndAdministrators()
         {
             Assert.Contains("name=\"Id\" value=\"1\"", site.Get("/WebConfig/Index"));
+            Assert.Equal(HttpStatusCode.NotFound, site.Client.GetAsync("/WebConfig/Update").Result.StatusCode);
             Final(site.Post("/WebConfig/Update", "Id", "1", "Name", tag, "Tel", "123", "Icp", "icp"));
             Assert.Contains("value=\"" + tag + "\"", site.Get("/WebConfig/Index"));
             Assert.Equal("123", site.Scalar("select Tel from WebConfig where Id = 1"));

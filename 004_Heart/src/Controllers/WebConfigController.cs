@@ -21,6 +21,7 @@ namespace Heart.Controllers
         }
 
 
+        [HttpPost]
         public ActionResult Update(FormCollection collection)
         {
             WebConfig config = new WebConfig();
