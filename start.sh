@@ -1,22 +1,22 @@
 #!/usr/bin/env bash
 # Starts the admin site: builds it when needed, creates the SQLite database from the shipped
-# schema when it is missing, and serves 004_Heart/src with fastcgi-mono-server4 behind nginx on
+# schema when it is missing, and serves Heart/src with fastcgi-mono-server4 behind nginx on
 # 127.0.0.1. Stays in the foreground; stopping it stops both servers.
 #   ./start.sh [port]   port: the argument, else $PORT, else 8080
-#   SHOP_DATA           the folder that holds ShopDb.db (default: 004_Heart/src/App_Data)
+#   SHOP_DATA           the folder that holds ShopDb.db (default: Heart/src/App_Data)
 set -eu
 root=$(cd "$(dirname "$0")" && pwd)
-web=$root/004_Heart/src
+web=$root/Heart/src
 port=${1:-${PORT:-8080}}
 data=${SHOP_DATA:-$web/App_Data}
 run=$root/.run/$port
 
-if [ ! -f "$web/bin/Heart.dll" ] || [ -n "$(find "$root"/00* "$root/stubs" \( -name bin -o -name obj \) -prune -o \
+if [ ! -f "$web/bin/Heart.dll" ] || [ -n "$(cd "$root" && find EntityModel Common Services Heart stubs \( -name bin -o -name obj \) -prune -o \
         \( -name '*.cs' -o -name '*.csproj' -o -name 'ShopDb.*' \) -newer "$web/bin/Heart.dll" -print -quit)" ]; then
-    dotnet build "$root/004_Heart/Heart.csproj" -nologo -v q
+    dotnet build "$root/Heart/Heart.csproj" -nologo -v q
 fi
 mkdir -p "$data" "$run"
-[ -f "$data/ShopDb.db" ] || sqlite3 "$data/ShopDb.db" < "$root/001_EntityModel/src/ShopDb.sql"
+[ -f "$data/ShopDb.db" ] || sqlite3 "$data/ShopDb.db" < "$root/EntityModel/src/ShopDb.sql"
 
 rm -f "$run/fcgi.sock"
 cat > "$run/nginx.conf" <<CONF

@@ -33,7 +33,7 @@ namespace Shop.Tests
             var folder = Path.Combine(Path.GetTempPath(), "shop-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             using (var connection = Open(folder))
-            using (var command = new SQLiteCommand(File.ReadAllText(Path.Combine(Root, "001_EntityModel/src/ShopDb.sql")), connection))
+            using (var command = new SQLiteCommand(File.ReadAllText(Path.Combine(Root, "EntityModel/src/ShopDb.sql")), connection))
             {
                 command.ExecuteNonQuery();
             }

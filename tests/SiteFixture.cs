@@ -20,7 +20,7 @@ namespace Shop.Tests
     public class SiteFixture : IDisposable
     {
         public readonly string Data = Path.Combine(Path.GetTempPath(), "shop-site-" + Guid.NewGuid().ToString("N"));
-        public readonly string Upload = Path.Combine(ShopDatabase.Root, "004_Heart/src/upload");
+        public readonly string Upload = Path.Combine(ShopDatabase.Root, "Heart/src/upload");
         public readonly HttpClient Client = new HttpClient { Timeout = TimeSpan.FromMinutes(3) };
         private readonly HashSet<string> uploadedBefore;
         private readonly Process site;

@@ -23,13 +23,13 @@ namespace ServicesExample
             {
                 root = Path.GetDirectoryName(root.TrimEnd('/'));
             }
-            string data = args.Length > 0 ? args[0] : Path.Combine(root, "004_Heart/src/App_Data");
+            string data = args.Length > 0 ? args[0] : Path.Combine(root, "Heart/src/App_Data");
             AppDomain.CurrentDomain.SetData("DataDirectory", data);
             if (!File.Exists(Path.Combine(data, "ShopDb.db")))
             {
                 Directory.CreateDirectory(data);
                 using (var connection = new SQLiteConnection("Data Source=" + Path.Combine(data, "ShopDb.db")))
-                using (var command = new SQLiteCommand(File.ReadAllText(Path.Combine(root, "001_EntityModel/src/ShopDb.sql")), connection))
+                using (var command = new SQLiteCommand(File.ReadAllText(Path.Combine(root, "EntityModel/src/ShopDb.sql")), connection))
                 {
                     connection.Open();
                     command.ExecuteNonQuery();
