@@ -1,19 +1,20 @@
 using System.Collections.Generic;
 using System.Linq;
+using Common;
 using EntityModel;
 
 namespace Services
 {
     public class ArticleService
     {
-        ShopDbEntities bdContext = DbContextHelper.GetCurrentDbContext();
+        ShopDbEntities dbContext = DbContextHelper.GetCurrentDbContext();
 
 
         //获取所有文章
         public IQueryable<Article> GetAllList()
         {
-            var bdContext = DbContextHelper.GetCurrentDbContext();
-            return bdContext.Articles.OrderByDescending(c => c.Id);
+            var dbContext = DbContextHelper.GetCurrentDbContext();
+            return dbContext.Articles.OrderByDescending(c => c.Id);
         }
 
 
@@ -23,14 +24,14 @@ namespace Services
         /// <returns></returns>
         public IEnumerable<Article> GetList()
         {
-            return bdContext.Articles.Where(c => c.Status == 1).OrderByDescending(c => c.DisplayOrder);
+            return dbContext.Articles.Where(c => c.Status == (int)EnumModel.Status.Show).OrderByDescending(c => c.DisplayOrder);
         }
 
 
         public void Create(Article model)
         {
-            bdContext.Articles.AddObject(model);
-            bdContext.SaveChanges();
+            dbContext.Articles.AddObject(model);
+            dbContext.SaveChanges();
         }
 
 
@@ -41,13 +42,13 @@ namespace Services
         /// <returns></returns>
         public IQueryable<Article> GetListByCategoryId(int categoryId)
         {
-            var bdContext = DbContextHelper.GetCurrentDbContext();
-            return bdContext.Articles.Where(a => a.ArticleTypeId == categoryId);
+            var dbContext = DbContextHelper.GetCurrentDbContext();
+            return dbContext.Articles.Where(a => a.ArticleTypeId == categoryId);
         }
 
 
         public Article GetModel(int id) {
-          return bdContext.Articles.Include("ArticleType").FirstOrDefault(a=>a.Id==id);
+          return dbContext.Articles.Include("ArticleType").FirstOrDefault(a=>a.Id==id);
         }
     }
 }

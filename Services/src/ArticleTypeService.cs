@@ -1,25 +1,26 @@
 using System.Collections.Generic;
 using System.Linq;
+using Common;
 using EntityModel;
 
 namespace Services
 {
     public class ArticleTypeService
     {
-        ShopDbEntities bdContext =DbContextHelper.GetCurrentDbContext();
+        ShopDbEntities dbContext = DbContextHelper.GetCurrentDbContext();
         public IQueryable<ArticleType> GetAllList()
         {
-            var bdContext = DbContextHelper.GetCurrentDbContext();
-            return bdContext.ArticleTypes.OrderByDescending(c => c.Id);
+            var dbContext = DbContextHelper.GetCurrentDbContext();
+            return dbContext.ArticleTypes.OrderByDescending(c => c.Id);
         }
         public IEnumerable<ArticleType> GetList()
         {
-            return bdContext.ArticleTypes.Where(c => c.Status == 1).OrderByDescending(c => c.DisplayOrder);
+            return dbContext.ArticleTypes.Where(c => c.Status == (int)EnumModel.Status.Show).OrderByDescending(c => c.DisplayOrder);
         }
         public void Create(ArticleType model)
         {
-            bdContext.ArticleTypes.AddObject(model);
-            bdContext.SaveChanges();
+            dbContext.ArticleTypes.AddObject(model);
+            dbContext.SaveChanges();
         }
     }
 }

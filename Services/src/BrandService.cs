@@ -1,25 +1,26 @@
 using System.Collections.Generic;
 using System.Linq;
+using Common;
 using EntityModel;
 namespace Services
 {
     public class BrandService
     {
 
-        ShopDbEntities bdContext = DbContextHelper.GetCurrentDbContext();
+        ShopDbEntities dbContext = DbContextHelper.GetCurrentDbContext();
         public IQueryable<Brand> GetAllList()
         {
-            var bdContext = DbContextHelper.GetCurrentDbContext();
-            return bdContext.Brands.OrderByDescending(c => c.Id);
+            var dbContext = DbContextHelper.GetCurrentDbContext();
+            return dbContext.Brands.OrderByDescending(c => c.Id);
         }
         public IEnumerable<Brand> GetList()
         {
-            return bdContext.Brands.Where(c=>c.Status==1).OrderByDescending(c => c.DisplayOrder);
+            return dbContext.Brands.Where(c=>c.Status==(int)EnumModel.Status.Show).OrderByDescending(c => c.DisplayOrder);
         }
         public void Create(Brand model)
         {
-            bdContext.Brands.AddObject(model);
-            bdContext.SaveChanges();
+            dbContext.Brands.AddObject(model);
+            dbContext.SaveChanges();
         }
     }
 }

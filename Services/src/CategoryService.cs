@@ -1,30 +1,31 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Common;
 using EntityModel;
 namespace Services
 {
     public class CategoryService
     {
 
-        ShopDbEntities bdContext = DbContextHelper.GetCurrentDbContext();
+        ShopDbEntities dbContext = DbContextHelper.GetCurrentDbContext();
         public IQueryable<Category> GetAllList()
         {
-            return bdContext.Categories.OrderByDescending(c => c.Id);
+            return dbContext.Categories.OrderByDescending(c => c.Id);
         }
         public IEnumerable<Category> GetList()
         {
-            return bdContext.Categories.Where(c=>c.Status==1).OrderByDescending(c => c.DisplayOrder);
+            return dbContext.Categories.Where(c=>c.Status==(int)EnumModel.Status.Show).OrderByDescending(c => c.DisplayOrder);
         }
         public void Create(Category model)
         {
-            bdContext.Categories.AddObject(model);
-            bdContext.SaveChanges();
+            dbContext.Categories.AddObject(model);
+            dbContext.SaveChanges();
         }
 
         public Category GetModel(int id)
         {
-            return bdContext.Categories.FirstOrDefault(c => c.Id == id);
+            return dbContext.Categories.FirstOrDefault(c => c.Id == id);
         }
         public IEnumerable<Category> GetListById(int id)
         {
@@ -34,7 +35,7 @@ namespace Services
                 byId = id;
             else
                 byId = parentId;
-            return bdContext.Categories.Where(c => c.ParentCategoryId == byId).OrderByDescending(c => c.DisplayOrder);
+            return dbContext.Categories.Where(c => c.ParentCategoryId == byId).OrderByDescending(c => c.DisplayOrder);
         }
 
 
@@ -53,19 +54,19 @@ namespace Services
                 byId = pid;
             }
 
-            return bdContext.Categories.FirstOrDefault(c => c.Id == byId);
+            return dbContext.Categories.FirstOrDefault(c => c.Id == byId);
         }
 
 
 
         public IList<int> FindChiledRoles(IList<int> ids, Category c)//查询出本菜单下所有子菜单并加入队列
         {
-            IQueryable<Category> resuilt = bdContext.Categories.Where(m => m.ParentCategoryId == c.Id);
-            foreach (Category item in resuilt)
+            IQueryable<Category> children = dbContext.Categories.Where(m => m.ParentCategoryId == c.Id);
+            foreach (Category item in children)
             {
                 ids.Add(item.Id);//找到对应菜单并新加队列
-                var result1 = bdContext.Categories.Where(m => m.ParentCategoryId == item.Id);
-                if (result1.Count() > 0)
+                var grandchildren = dbContext.Categories.Where(m => m.ParentCategoryId == item.Id);
+                if (grandchildren.Count() > 0)
                 {
                     FindChiledRoles(ids, item);
                 }

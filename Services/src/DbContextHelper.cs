@@ -31,8 +31,8 @@ namespace Services
         {
             if (HttpContext.Current.Items.Contains(key))
             {
-                ShopDbEntities entitites = (ShopDbEntities)HttpContext.Current.Items[key];
-                entitites.Dispose();
+                ShopDbEntities entities = (ShopDbEntities)HttpContext.Current.Items[key];
+                entities.Dispose();
                 HttpContext.Current.Items.Remove(key);
             }
         }

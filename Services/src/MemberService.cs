@@ -7,17 +7,17 @@ namespace Services
     public class MemberService
     {
 
-        ShopDbEntities bdContext =DbContextHelper.GetCurrentDbContext();
+        ShopDbEntities dbContext = DbContextHelper.GetCurrentDbContext();
 
         public IQueryable<Member> GetAllList()
         {
-            return bdContext.Members.OrderByDescending(m => m.Id);
+            return dbContext.Members.OrderByDescending(m => m.Id);
         }
 
         public void Create(Member model)
         {
-            bdContext.Members.AddObject(model);
-            bdContext.SaveChanges();
+            dbContext.Members.AddObject(model);
+            dbContext.SaveChanges();
         }
 
         /// <summary>
@@ -29,8 +29,8 @@ namespace Services
           Member entity = new Member();
           entity.Email = email;
           entity.PassWord = password;
-          bdContext.Members.AddObject(entity);
-          bdContext.SaveChanges();
+          dbContext.Members.AddObject(entity);
+          dbContext.SaveChanges();
 
         }
     }

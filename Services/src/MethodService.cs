@@ -6,7 +6,7 @@ namespace Services
     public class MethodService
     {
 
-        ShopDbEntities bdContext = DbContextHelper.GetCurrentDbContext();
+        ShopDbEntities dbContext = DbContextHelper.GetCurrentDbContext();
 
         /// <summary>
         /// 获取所有支付方式
@@ -14,14 +14,14 @@ namespace Services
         /// <returns></returns>
         public IQueryable<Method> GetAllList()
         {
-            var bdContext = DbContextHelper.GetCurrentDbContext();
-            return bdContext.Methods.OrderByDescending(c => c.Id);
+            var dbContext = DbContextHelper.GetCurrentDbContext();
+            return dbContext.Methods.OrderByDescending(c => c.Id);
         }
 
         public void Create(Method model)
         {
-            bdContext.Methods.AddObject(model);
-            bdContext.SaveChanges();
+            dbContext.Methods.AddObject(model);
+            dbContext.SaveChanges();
         }
     }
 }

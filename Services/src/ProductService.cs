@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Common;
 using EntityModel;
 using System.Linq.Expressions;
 
@@ -9,14 +10,14 @@ namespace Services
     public class ProductService
     {
 
-        ShopDbEntities bdContext =DbContextHelper.GetCurrentDbContext();
+        ShopDbEntities dbContext = DbContextHelper.GetCurrentDbContext();
         private CategoryService categoryService = new CategoryService();
-        private int show = 1;
+        private int show = (int)EnumModel.Status.Show;
 
         //获取所有商品
         public IQueryable<Product> GetAllList()
         {
-            return bdContext.Products.OrderByDescending(p => p.Id);
+            return dbContext.Products.OrderByDescending(p => p.Id);
         }
 
 
@@ -29,8 +30,8 @@ namespace Services
         /// <returns></returns>
         public int Create(Product model)
         {
-            bdContext.Products.AddObject(model);
-            bdContext.SaveChanges();
+            dbContext.Products.AddObject(model);
+            dbContext.SaveChanges();
             return model.Id;
         }
 
@@ -43,7 +44,7 @@ namespace Services
         /// <returns></returns>
         public Product GetModel(int id)
         {
-            return bdContext.Products.Include("Brand").Include("Category").Include("Method").Include("ProductAlbum").FirstOrDefault(p => p.Id == id);
+            return dbContext.Products.Include("Brand").Include("Category").Include("Method").Include("ProductAlbum").FirstOrDefault(p => p.Id == id);
         }
 
 
@@ -54,9 +55,9 @@ namespace Services
         /// <param name="albumId"></param>
         public void SetAlbumHome(int pid,int albumId)
         {
-            var result = bdContext.Products.FirstOrDefault(p => p.Id == pid);
+            var result = dbContext.Products.FirstOrDefault(p => p.Id == pid);
             result.AlbumId = albumId;
-            bdContext.SaveChanges();
+            dbContext.SaveChanges();
         }
 
 
@@ -70,8 +71,7 @@ namespace Services
         /// <returns></returns>
         public IQueryable<Product> GetListByCategoryId(int cid)
         {
-            var result = bdContext.Products.Include("ProductAlbum").Where(p => p.CategoryId == cid && p.Status == show).OrderByDescending(c => c.Id);
-            return result;
+            return dbContext.Products.Include("ProductAlbum").Where(p => p.CategoryId == cid && p.Status == show).OrderByDescending(c => c.Id);
         }
 
 
@@ -79,9 +79,9 @@ namespace Services
 
         public void EditContents(int id, string content)
         {
-            var result = bdContext.Products.Include("Brand").Include("Category").Include("Method").Include("ProductAlbum").FirstOrDefault(p => p.Id == id);
+            var result = dbContext.Products.Include("Brand").Include("Category").Include("Method").Include("ProductAlbum").FirstOrDefault(p => p.Id == id);
             result.Contents = content;
-             bdContext.SaveChanges();
+             dbContext.SaveChanges();
         }
 
 
@@ -92,7 +92,7 @@ namespace Services
         public void Edit(Product model)
         {
             
-            var result = bdContext.Products.Include("Brand").Include("Category").Include("Method").Include("ProductAlbum").FirstOrDefault(p => p.Id == model.Id);
+            var result = dbContext.Products.Include("Brand").Include("Category").Include("Method").Include("ProductAlbum").FirstOrDefault(p => p.Id == model.Id);
             result.Name = model.Name;
             result.ShortUrl = model.ShortUrl;
             result.ShowPlace = model.ShowPlace;
@@ -111,7 +111,7 @@ namespace Services
             result.EndTime = model.EndTime;
             result.CreateOn = model.CreateOn;
             result.CostPrice = model.CostPrice;
-            bdContext.SaveChanges();
+            dbContext.SaveChanges();
         }
 
 
@@ -121,10 +121,10 @@ namespace Services
         //获取分类下所有商品
         public IQueryable<Product> GetAllPruductById(int id)
         {
-            var m=categoryService.GetModel(id);
+            var category=categoryService.GetModel(id);
             IList<int> ids = new List<int> { id };
-            var list=categoryService.FindChiledRoles(ids, m).AsQueryable();
-            return bdContext.Products.Include("Brand").Include("Category").Include("Method").Include("ProductAlbum").Where(p=>p.Status==show&&list.Contains(p.CategoryId??0)).OrderByDescending(p => p.DisplayOrder);
+            var list=categoryService.FindChiledRoles(ids, category).AsQueryable();
+            return dbContext.Products.Include("Brand").Include("Category").Include("Method").Include("ProductAlbum").Where(p=>p.Status==show&&list.Contains(p.CategoryId??0)).OrderByDescending(p => p.DisplayOrder);
            
         }
 

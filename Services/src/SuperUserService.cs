@@ -5,18 +5,18 @@ namespace Services
 {
     public class SuperUserService
     {
-        ShopDbEntities bdContext =DbContextHelper.GetCurrentDbContext();
+        ShopDbEntities dbContext = DbContextHelper.GetCurrentDbContext();
         public int Create(SuperUser model)
         {
-            bdContext.SuperUsers.AddObject(model);
-            bdContext.SaveChanges();
+            dbContext.SuperUsers.AddObject(model);
+            dbContext.SaveChanges();
             return model.Id;
         }
 
 
         public IQueryable<SuperUser> GetAllList()
         {
-            return bdContext.SuperUsers.OrderByDescending(p => p.Id);
+            return dbContext.SuperUsers.OrderByDescending(p => p.Id);
         }
     }
 }

@@ -5,16 +5,16 @@ namespace Services
     public class WebConfigService
     {
 
-        ShopDbEntities bdContext = DbContextHelper.GetCurrentDbContext();
+        ShopDbEntities dbContext = DbContextHelper.GetCurrentDbContext();
 
         public WebConfig GetModel()
         {
-            return bdContext.WebConfigs.FirstOrDefault(w => w.Id == 1);
+            return dbContext.WebConfigs.FirstOrDefault(w => w.Id == 1);
         }
 
         public void UpdateConfig(WebConfig web)
         {
-            var result = bdContext.WebConfigs.FirstOrDefault(w => w.Id == web.Id);
+            var result = dbContext.WebConfigs.FirstOrDefault(w => w.Id == web.Id);
             result.KeyWord = web.KeyWord;
             result.Icp = web.Icp;
             result.Email = web.Email;
@@ -23,7 +23,7 @@ namespace Services
             result.Name = web.Name;
             result.StatisticsTool = web.StatisticsTool;
             result.Tel = web.Tel;
-            bdContext.SaveChanges();
+            dbContext.SaveChanges();
 
         }
     }
