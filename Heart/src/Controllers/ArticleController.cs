@@ -61,15 +61,13 @@ namespace Heart.Controllers
             article.MetaDescription = WebBase.GetForm("MetaDescription");
             article.MetaKeywords = WebBase.GetForm("MetaKeywords");
             article.ShortUrl = WebBase.GetForm("ShortUrl");
-            article.Status = 1;
+            article.Status = (int)EnumModel.Status.Show;
             article.Tags = WebBase.GetForm("Tags");
             article.Clicks = WebBase.GetFormInt("Clicks");
             article.Contents = WebBase.GetForm("Contents");
             article.CreateOn = DateTime.Now;
             article.DisplayOrder = WebBase.GetFormInt("DisplayOrder");
             article.ArticleTypeId = WebBase.GetFormInt("ArticleTypeId");
-            article.ArticleTypeId = WebBase.GetFormInt("ArticleTypeId");
-            article.DisplayOrder=WebBase.GetFormInt("DisplayOrder");
 
             articleService.Create(article);
             return RedirectToAction("Index");

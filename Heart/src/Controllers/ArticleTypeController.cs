@@ -41,7 +41,7 @@ namespace Heart.Controllers
         {
             ArticleType articleType = new ArticleType();
             articleType.Name = WebBase.GetForm("Name");
-            articleType.Status = 1;
+            articleType.Status = (int)EnumModel.Status.Show;
             articleType.DisplayOrder = WebBase.GetFormInt("DisplayOrder");
             articleTypeService.Create(articleType);
             return RedirectToAction("Index");

@@ -14,7 +14,6 @@ namespace Heart.Controllers
         // GET: /Brand/
 
         private BrandService brandService = new BrandService();
-        private ShopDbEntities bdContext = DbContextHelper.GetCurrentDbContext();
         private int pageSize = ConfigHelper.PageSize();
 
         public ActionResult Index(int? page)
@@ -56,7 +55,7 @@ namespace Heart.Controllers
 
             Brand brand = new Brand();
             brand.Name = WebBase.GetForm("Name");
-            brand.Status = 1;
+            brand.Status = (int)EnumModel.Status.Show;
             brand.MetaKeywords = WebBase.GetForm("MetaKeywords");
             brand.DisplayOrder = WebBase.GetFormInt("DisplayOrder");
             brand.MetaDescription = WebBase.GetForm("MetaDescription");

@@ -55,7 +55,7 @@ namespace Heart.Controllers
 
             Category category = new Category();
             category.Name = WebBase.GetForm("Name");
-            category.Status = 1;
+            category.Status = (int)EnumModel.Status.Show;
             category.MetaKeywords = WebBase.GetForm("MetaKeywords");
             category.DisplayOrder = WebBase.GetFormInt("DisplayOrder");
             category.MetaDescription = WebBase.GetForm("MetaDescription");

@@ -43,7 +43,6 @@ namespace Heart.Controllers
         {
             ProductAlbum model = new ProductAlbum();
             model.Url = WebBase.GetForm("Url");
-            model.PruductId = WebBase.GetFormInt("PruductId");
             model.IsHome = true;
             model.DisplayOrder = 1;
             int pid=WebBase.GetFormInt("PruductId");

@@ -85,7 +85,7 @@ namespace Heart.Controllers
             model.CreateOn = DateTime.Now;
             model.SalePrice = WebBase.GetFormDecimal("SalePrice");
             model.Sku = WebBase.GetForm("SKU");
-            model.Status = 1;
+            model.Status = (int)EnumModel.Status.Show;
             model.BeginTime = WebBase.GetFormDateTime("BeginTime");
             model.ShortUrl = WebBase.GetForm("ShortUrl");
             model.Quantity = WebBase.GetFormInt("Quantity");
@@ -112,8 +112,7 @@ namespace Heart.Controllers
         [HttpPost]
         public void Update(FormCollection f)
         {
-            string Contents = WebBase.GetForm("Contents");
-            productService.EditContents(WebBase.GetFormInt("Id"), Contents);
+            productService.EditContents(WebBase.GetFormInt("Id"), WebBase.GetForm("Contents"));
         }
 
 
@@ -174,7 +173,7 @@ namespace Heart.Controllers
             model.CreateOn = DateTime.Now;
             model.SalePrice = WebBase.GetFormDecimal("SalePrice");
             model.Sku = WebBase.GetForm("SKU");
-            model.Status = 1;
+            model.Status = (int)EnumModel.Status.Show;
             model.BeginTime = WebBase.GetFormDateTime("BeginTime");
             model.ShortUrl = WebBase.GetForm("ShortUrl");
             model.Quantity = WebBase.GetFormInt("Quantity");

@@ -9,7 +9,7 @@ namespace Heart.Controllers
     {
         public int albumHeight = ConfigHelper.AlbumHeight();
         public int albumWidth = ConfigHelper.AlbumWidth();
-        private static Random ran = new Random();
+        private static Random random = new Random();
 
         /// <summary>
         /// 产品图片AJAX上传
@@ -36,35 +36,35 @@ namespace Heart.Controllers
                 {
                     if (PublicClass.IsAllowedExtension(albumUpload))
                     {
-                        string file_name;
-                        lock (ran)
+                        string baseName;
+                        lock (random)
                         {
-                            file_name = DateTime.Now.ToString("yyyyMMddHHmmssfff") + ran.Next(1000, 9999);
+                            baseName = DateTime.Now.ToString("yyyyMMddHHmmssfff") + random.Next(1000, 9999);
                         }
-                        fileName = file_name + System.IO.Path.GetExtension(albumUpload.FileName);
+                        fileName = baseName + System.IO.Path.GetExtension(albumUpload.FileName);
                         string dayPath = DateTime.Now.ToString("yyyyMM");
-                        string _filereumbnails = Server.MapPath("~/upload/product/" + dayPath + "/");
-                        string __savePath = Server.MapPath("~/upload/product/small/" + dayPath + "/");
-                        if (!System.IO.Directory.Exists(_filereumbnails))
+                        string _albumDayPath = Server.MapPath("~/upload/product/" + dayPath + "/");
+                        string _smallDayPath = Server.MapPath("~/upload/product/small/" + dayPath + "/");
+                        if (!System.IO.Directory.Exists(_albumDayPath))
                         {
-                            System.IO.Directory.CreateDirectory(_filereumbnails);
+                            System.IO.Directory.CreateDirectory(_albumDayPath);
                         }
-                        if (!System.IO.Directory.Exists(__savePath))
+                        if (!System.IO.Directory.Exists(_smallDayPath))
                         {
-                            System.IO.Directory.CreateDirectory(__savePath);
+                            System.IO.Directory.CreateDirectory(_smallDayPath);
                         }
                         albumPath = AppDomain.CurrentDomain.BaseDirectory + "/upload/product/";
-                        string albumUrl = AppDomain.CurrentDomain.BaseDirectory + "/upload/product/small/";
+                        string smallPath = AppDomain.CurrentDomain.BaseDirectory + "/upload/product/small/";
                         val = "/upload/product/" + fileName;
 
                         imgurl = fileName;
 
                         string originalPath = AppDomain.CurrentDomain.BaseDirectory + val;
-                        string _filereumbnails2 = System.IO.Path.Combine(albumUrl, fileName);
+                        string _smallFilePath = System.IO.Path.Combine(smallPath, fileName);
                         try
                         {
                             albumUpload.SaveAs(System.IO.Path.Combine(albumPath, fileName));
-                            PublicClass.GetSmaller(originalPath, _filereumbnails2,albumWidth,albumHeight);
+                            PublicClass.GetSmaller(originalPath, _smallFilePath,albumWidth,albumHeight);
                         }
                         catch (Exception ex)
                         {
@@ -95,7 +95,6 @@ namespace Heart.Controllers
         public ActionResult Delete(string id)
         {
             string val = "Fail";
-            string path = id;
             try
             {
                 string basePath = System.IO.Path.GetFullPath(Server.MapPath("~/upload/product/"));
@@ -103,7 +102,7 @@ namespace Heart.Controllers
                 {
                     basePath += System.IO.Path.DirectorySeparatorChar;
                 }
-                string fullPath = System.IO.Path.GetFullPath(Server.MapPath(path));
+                string fullPath = System.IO.Path.GetFullPath(Server.MapPath(id));
                 if (fullPath.StartsWith(basePath, StringComparison.OrdinalIgnoreCase))
                 {
                     System.IO.File.Delete(fullPath);

@@ -19,11 +19,11 @@ namespace Heart.Controllers
         public ActionResult Index(int? page)
         {
             int currentPageIndex = page.HasValue ? page.Value == 0 ? 0 : page.Value - 1 : 0;
-            var list = categoryService.GetAllList().ToPagedList(currentPageIndex, 2);
+            var list = superUserService.GetAllList().ToPagedList(currentPageIndex, 2);
             return View(list);
         }
 
 
-        private SuperUserService categoryService = new SuperUserService();
+        private SuperUserService superUserService = new SuperUserService();
     }
 }
