@@ -54,7 +54,7 @@ namespace Common
         /// <returns></returns>
         public static string GetPwdKey()
         {
-            return Convert.ToString(ConfigurationManager.AppSettings["PwdKey"]);
+            return ConfigurationManager.AppSettings["PwdKey"];
         }
     }
 }

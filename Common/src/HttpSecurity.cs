@@ -54,8 +54,7 @@ namespace Common
 
             for (var i = 0; i < str.Length / 2; i++)
             {
-                var htoi = Convert.ToInt32(str.Substring(i * 2, 2), 16);
-                inputByteArray[i] = (byte)htoi;
+                inputByteArray[i] = (byte)Convert.ToInt32(str.Substring(i * 2, 2), 16);
             }
             var outputStream = new MemoryStream();
 

@@ -3,7 +3,6 @@ using System.IO;
 using System.Web;
 using System.Drawing;
 using System.Drawing.Imaging;
-using Common;
 
 
 namespace Common
@@ -18,7 +17,7 @@ namespace Common
         /// <returns></returns>
         public static bool HasFile(this HttpPostedFileBase file)
         {
-            return (file != null && file.ContentLength > 0) ? true : false;
+            return file != null && file.ContentLength > 0;
         }
 
         /// <summary>
@@ -28,15 +27,13 @@ namespace Common
         /// <returns></returns>
         public static bool IsAllowedExtension(this HttpPostedFileBase file)
         {
-            int fileLen = 0;
-            fileLen = file.ContentLength;
+            int fileLen = file.ContentLength;
             byte[] imgArray = new byte[fileLen];
             file.InputStream.Read(imgArray, 0, fileLen);
 
             MemoryStream ms = new MemoryStream(imgArray);
             BinaryReader br = new BinaryReader(ms);
             string fileclass = "";
-            fileclass = "";
             try
             {
                 fileclass = br.ReadByte().ToString();
@@ -61,20 +58,13 @@ namespace Common
 
         public static void GetSmaller(string pPath, string pSavedPath, int pWidth, int pHeight)
         {
-            try
+            using (System.Drawing.Image image = System.Drawing.Image.FromFile(pPath))
             {
-                using (System.Drawing.Image image = System.Drawing.Image.FromFile(pPath))
+                System.Drawing.Image.GetThumbnailImageAbort dummyCallBack = new System.Drawing.Image.GetThumbnailImageAbort(ThumbnailCallback);
+                using (System.Drawing.Image thumbnailImage = image.GetThumbnailImage(pWidth, pHeight, dummyCallBack, System.IntPtr.Zero))
                 {
-                    System.Drawing.Image.GetThumbnailImageAbort dummyCallBack = new System.Drawing.Image.GetThumbnailImageAbort(ThumbnailCallback);
-                    using (System.Drawing.Image thumbnailImage = image.GetThumbnailImage(pWidth, pHeight, dummyCallBack, System.IntPtr.Zero))
-                    {
-                        thumbnailImage.Save(pSavedPath, System.Drawing.Imaging.ImageFormat.Jpeg);
-                    }
+                    thumbnailImage.Save(pSavedPath, System.Drawing.Imaging.ImageFormat.Jpeg);
                 }
-            }
-            catch (System.Exception)
-            {
-                throw;
             }
         }
         public static bool ThumbnailCallback()

@@ -239,8 +239,7 @@ namespace Common
         /// <returns></returns>
         public static string Encode(string pwd)
         {
-            string str = HttpSecurity.Encode(pwd, pwdKey);
-            return str;
+            return HttpSecurity.Encode(pwd, pwdKey);
         }
 
 
