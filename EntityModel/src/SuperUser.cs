@@ -126,8 +126,8 @@ namespace EntityModel {
                 PropertyChangedEventHandler check;
                 do {
                     check = handler;
-                    PropertyChangedEventHandler value2 = ((PropertyChangedEventHandler)(System.Delegate.Combine(check, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this._propertyChanged, value2, check);
+                    PropertyChangedEventHandler combined = ((PropertyChangedEventHandler)(System.Delegate.Combine(check, value)));
+                    handler = System.Threading.Interlocked.CompareExchange(ref this._propertyChanged, combined, check);
                 }
                     while ((handler != check));
             }
@@ -136,8 +136,8 @@ namespace EntityModel {
                 PropertyChangedEventHandler check;
                 do {
                     check = handler;
-                    PropertyChangedEventHandler value2 = ((PropertyChangedEventHandler)(System.Delegate.Remove(check, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this._propertyChanged, value2, check);
+                    PropertyChangedEventHandler remaining = ((PropertyChangedEventHandler)(System.Delegate.Remove(check, value)));
+                    handler = System.Threading.Interlocked.CompareExchange(ref this._propertyChanged, remaining, check);
                 }
                     while ((handler != check));
             }
